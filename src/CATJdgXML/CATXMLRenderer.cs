@@ -199,8 +199,8 @@ public class CATXMLRenderer
     public virtual String getResourceURI(String iResource) { return _resourceURI + iResource; }
 
 
-    private static CATIMonitor _trace;
-    private static CATIMonitor _traceCallback;
+    private static CATIMonitor _trace = new CATTrace("CATXMLRenderer");
+    private static CATIMonitor _traceCallback = new CATTrace("CATXMLCallback");
     private static java.util.Hashtable _renderers;
 
     private CATXMLNode _log;
@@ -237,6 +237,11 @@ public class CATXMLRenderer
         File iFile=CATUtilities.searchFile(_session.getEnv().getValue("CATInstallPath",null),iPath);
       	if (iFile==null) throw new IOException();
       	return new InputStreamReader(new FileInputStream(iFile));
+      }
+
+    private void logTheme()
+      {
+        logMessage(CATXMLNode.createNode(getResource("resources/stylesheets/"+_session.getEnv().getValue("CATTheme","Default")+".XMLTheme")));
       }
 
     public override void logMessage(CATXMLNode iNode)
@@ -438,8 +443,8 @@ public class CATXMLRenderer
 
     public override String getResourceURI(String iResource) { return _resourceURI + iResource; }
 
-    private static CATIMonitor _trace;
-    private static CATIMonitor _traceCallback;
+    private static CATIMonitor _trace = new CATTrace("CATXMLRenderer2");
+    private static CATIMonitor _traceCallback = new CATTrace("CATXMLCallback");
     private static java.util.Hashtable _renderers;
 
     private CATXMLNode _log;
@@ -474,7 +479,7 @@ public class CATXMLServlet : CATServlet
     private bool _ready=false;
     private java.lang.Throwable _initException=null;
 
-    private static CATTrace _trace;
+    private static CATTrace _trace = new CATTrace("CATXMLServlet");
   }
 
 public class CATXMLServlet2 : CATServlet
@@ -483,7 +488,7 @@ public class CATXMLServlet2 : CATServlet
       {
       }
       
-    private static CATTrace _trace;
+    private static CATTrace _trace = new CATTrace("CATXMLServlet2");
   }
 #pragma warning restore 0618
 public partial class CATXMLUtilities
@@ -582,6 +587,15 @@ public partial class CATXMLUtilities
         while(tokens.hasMoreTokens())
           values[i++]=decodeID(tokens.nextToken());
 
+        return values;
+      }
+
+    private static String[][] decodeListOfList(String iList, String iFirstSep, String iSecondSep)
+      {
+        String[] lists = iList.Split(iFirstSep.ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
+        String[][] values = new String[lists.Length][];
+        for(int i=0;i<lists.Length;i++)
+          values[i]=decodeList(lists[i],iSecondSep);
         return values;
       }
 

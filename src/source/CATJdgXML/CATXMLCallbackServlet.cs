@@ -12,7 +12,7 @@ namespace com.quavanex.catjdialog.catjdgxml
 {
 public class CATXMLCallbackServlet : CATServlet
 {
-	private static catjsymonitor.CATIMonitor _trace;
+	private static catjsymonitor.CATIMonitor _trace = new CATTrace("CATXMLCallbackServlet");
 
     [JavaThrownExceptions("1;java/io/IOException;")]
     public override void request(String iPathInfo, CATSession iSession,CATServletRequest iRequest)
@@ -92,7 +92,7 @@ public class CATXMLCallbackServlet : CATServlet
 		}
 	}
 
-	private static Listener _listener;
+	private static Listener _listener = new Listener();
 
 
 }
