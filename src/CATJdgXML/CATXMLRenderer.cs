@@ -458,6 +458,27 @@ public class CATXMLServlet : CATServlet
     public CATXMLServlet()
       {
       }
+
+    public override void request(String iPathInfo, CATSession iSession, CATServletRequest iRequest)
+      {
+        _trace.traceText("request(" + iPathInfo + ") - session: " + iSession.getID());
+        CATSessionManager sessionManager=CATSessionManager.getSessionManager(iSession);
+        if (sessionManager==null)
+          CATSessionManager.setSessionManager(iSession,sessionManager=new CATSessionManager(iRequest.getBrowserProperties(), iSession));
+        CATDocumentManager documentManager=sessionManager.getCommandWindow("Root");
+        if (documentManager==null) documentManager=sessionManager.newCommandWindow("Root", false);
+        CATXMLRenderer renderer=(CATXMLRenderer)sessionManager.getRenderer(documentManager,"xml");
+        if (renderer==null)
+          {
+            renderer=new CATXMLRenderer();
+            renderer.setComponent(documentManager);
+            sessionManager.setRenderer(documentManager,"xml",renderer);
+            new ClipboardListener(renderer,sessionManager);
+            renderer.logCreation(documentManager);
+          }
+        iRequest.setContentType("text/xml");
+        renderer.processMessage(iRequest.getInput(),iRequest.getOutput(),(String)iRequest.getParameters().get("Root"));
+      }
       
     public class ClipboardListener
       {
@@ -486,6 +507,15 @@ public class CATXMLServlet2 : CATServlet
   {
     public CATXMLServlet2() 
       {
+      }
+
+    public override void request(String iPathInfo, CATSession iSession, CATServletRequest iRequest)
+      {
+        _trace.traceText("request(" + iPathInfo + ") - session: " + iSession.getID());
+        CATXMLRenderer2 renderer=(CATXMLRenderer2)iSession.getProperty("CATXMLRenderer2");
+        if (renderer==null) iSession.setProperty("CATXMLRenderer2",renderer=new CATXMLRenderer2(iSession));
+        iRequest.setContentType("text/xml");
+        renderer.processMessage(iSession,iRequest,iRequest.getInput(),iRequest.getOutput(),iRequest.getParameters());
       }
       
     private static CATTrace _trace = new CATTrace("CATXMLServlet2");
