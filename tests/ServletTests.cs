@@ -26,6 +26,7 @@ public class ServletTests
         c.post("<Button Source=\"/W/TestCmd/B\"/>");
         Assert.Equal(new[] { "B" }, c.calls);
         Assert.Contains("<CreateComponent Source=\"/W/TestCmd/B\"><" + Client.W + "CATButton Name=\"B\" Visibility=\"true\" HasButtonListeners=\"true\"/>", c.post("<ConnectCmd ID=\"W\" RootPath=\"/W/TestCmd/B\"/>"));
+        Assert.Equal("<?xml version=\"1.0\"?>\n<EventLog><DestroyComponent Source=\"/W/TestCmd/B\"/><DestroyComponent Source=\"/W/TestCmd\"/></EventLog>", c.post("<ConnectCmd ID=\"W\" RootPath=\"/W/TestCmd/B\"/><DialogFrame Source=\"/W/TestCmd\"/>"));
         Assert.Contains("<DestroyAll Source=\"/V/X\"/><DestroyAll Source=\"X\"/>", c.post("<Button Source=\"/V/X\"/><Button Source=\"X\"/>"));
         Assert.NotNull(c.window("V"));
         Assert.NotNull(c.window("Root"));

@@ -67,7 +67,10 @@ public class XmlServletTests
         label.setVisibility(false);
         Assert.Contains("<Event Source=\"/Root/F/L\" Visibility=\"false\"/>", client.post(""));
         label.requestDestruction();
-        Assert.Contains("<DestroyComponent Source=\"/Root/F/L\"/>", client.post("<Clipboard/>"));
+        new CATLabel(frame, "G").requestDestruction();
+        String answer = client.post("<Clipboard/>");
+        Assert.Contains("<DestroyComponent Source=\"/Root/F/L\"/>", answer);
+        Assert.DoesNotContain("/Root/F/G", answer);
         Assert.Null(client.window().search("/Root/F/L"));
     }
 
