@@ -108,5 +108,5 @@ public class Keys : CATKeyPathTreeModel
 
 public class Font : CATIFont
 {
-    public CATSize getStringDimension(String iString) { return new CATSize(10 * iString.Length, 10); }
+    public CATSize getStringDimension(String iString) { return new CATSize(10 * iString.Length); }
 }

@@ -191,7 +191,7 @@ public class WidgetTests
         Rows rows = new Rows { count = 100 };
         t.setKeyModel(rows);
         t.setSelectedKeys(new[] { "1", "2/3" });
-        t.setLastSort(new CATTableSort(0, false));
+        t.setLastSort(new CATTableSort(false));
         t.setToolbar(new Menu());
         String answer = c.post("");
         Assert.Contains("<F>0</F><L>75</L><B><X Y=\"Lopen\"/><X Y=\"L$$$separator$$$\"/><X Y=\"Lmore\"/><X Y=\"Lnone\"/></B><D>100</D><M>2</M><T><C V=\"C0\" S=\"1\" O=\"0\"/>", answer);

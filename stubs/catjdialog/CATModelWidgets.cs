@@ -42,13 +42,11 @@ namespace com.quavanex.catjdialog
 
   public class CATTableSort
   {
-    public CATTableSort(int iColumn, bool iAscending)
+    public CATTableSort(bool iAscending)
       {
-        _column=iColumn;
         _ascending=iAscending;
       }
 
-    public int _column;
     public bool _ascending;
   }
 

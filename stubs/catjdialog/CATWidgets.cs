@@ -375,12 +375,11 @@ namespace com.quavanex.catjdialog
 
   public class CATSize
   {
-    public CATSize(int iW, int iH)
+    public CATSize(int iW)
       {
         w=iW;
-        h=iH;
       }
 
-    public int w, h;
+    public int w;
   }
 }
