@@ -84,12 +84,9 @@ namespace com.quavanex.catjsystem
         if (isTracing(1)) System.Console.Error.WriteLine(_name + ": " + iText);
       }
 
-    public virtual bool isTracing(int iLevel)
-      {
-        int level;
-        return int.TryParse(System.Environment.GetEnvironmentVariable("CATTrace"), out level) && level>=iLevel;
-      }
+    public virtual bool isTracing(int iLevel) { return _level>=iLevel; }
 
     private String _name;
+    private static readonly int _level = int.TryParse(System.Environment.GetEnvironmentVariable("CATTrace"), out _level) ? _level : 0;
   }
 }
