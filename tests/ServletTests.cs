@@ -28,7 +28,8 @@ public class ServletTests
         Assert.Contains("<CreateComponent Source=\"/W/TestCmd/B\"><" + Client.W + "CATButton Name=\"B\" Visibility=\"true\" HasButtonListeners=\"true\"/>", c.post("<ConnectCmd ID=\"W\" RootPath=\"/W/TestCmd/B\"/>"));
         Assert.Equal("<?xml version=\"1.0\"?>\n<EventLog><DestroyComponent Source=\"/W/TestCmd/B\"/><DestroyComponent Source=\"/W/TestCmd\"/></EventLog>", c.post("<ConnectCmd ID=\"W\" RootPath=\"/W/TestCmd/B\"/><DialogFrame Source=\"/W/TestCmd\"/>"));
         Assert.Contains("<DestroyAll Source=\"/V/X\"/><DestroyAll Source=\"X\"/>", c.post("<Button Source=\"/V/X\"/><Button Source=\"X\"/>"));
-        Assert.NotNull(c.window("V"));
+        CATXMLRenderer2.sendMessage(c.window("V"), "Blob", new sbyte[] { 1 });
+        Assert.Contains("<EventLog><Blob>AQ==</Blob></EventLog>", c.post(""));
         Assert.NotNull(c.window("Root"));
     }
 
@@ -43,6 +44,20 @@ public class ServletTests
         Assert.Equal("<?xml version=\"1.0\"?>\n<Timeout/>", callback.post(""));
         label.setTitle("late");
         Assert.Contains("<EventLog><Event Source=\"/Root/L\" Title=\"late\"/></EventLog>", callback.post(""));
+    }
+
+    [Fact]
+    public void Xml2WindowReachesTheCallbackServletAndSendMessage()
+    {
+        Client c = new Client(new CATXMLServlet2());
+        Client callback = new Client(new CATXMLCallbackServlet(), c.session);
+        callback.post("");
+        c.post("<ActivateCmd ID=\"W\" Command=\"AsyncCmd\"/>");
+        CATLabel label = (CATLabel)c.window("W").search("/W/AsyncCmd/L");
+        label.setTitle("late");
+        Assert.Contains("<EventLog><Event Source=\"/W/AsyncCmd/L\" Title=\"late\"/></EventLog>", callback.post(""));
+        CATXMLRenderer2.sendMessage(label, "Blob", new sbyte[] { 1, 2, 3 });
+        Assert.Contains("<EventLog><Blob>AQID</Blob></EventLog>", c.post(""));
     }
 
     [Fact]
@@ -65,4 +80,9 @@ public class ServletTests
             manager.stop();
         }
     }
+}
+
+public class AsyncCmd : CATDialogFrame
+{
+    public AsyncCmd(CATDialog iParent, String iName) : base(iParent, iName) { new CATLabel(this, "L").setAsyncRefreshable(true); }
 }

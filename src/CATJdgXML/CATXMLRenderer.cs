@@ -250,6 +250,11 @@ public class CATXMLRenderer
         _log.addNode(iNode);
       }
 
+    public override void processMessage(InputStream iStream, OutputStream oStream, String iRoot)
+      {
+        processMessage(_session,null,iStream,oStream,null);
+      }
+
     public virtual void processMessage(CATSession iSession, CATServletRequest iRequest, InputStream iStream, OutputStream oStream , java.util.Hashtable iParameters)
       {	
         _trace.traceText("CATXMLRenderer.processMessage(" + iParameters + ")");
@@ -290,6 +295,7 @@ public class CATXMLRenderer
                 else if (eventMsg.tagIs("ActivateCmd"))
                   {
                     CATDocumentManager documentManager = sessionManager.newCommandWindow(eventMsg.getAttr("ID",null), true);
+                    sessionManager.setRenderer(documentManager,"xml",this);
                     
                     documentManager.activate(eventMsg.getAttr("Command",null),eventMsg.getAttr("Document",null));
                     logCreation(documentManager);
@@ -319,6 +325,7 @@ public class CATXMLRenderer
                     if (documentManager==null)
                       {
                         documentManager =sessionManager.newCommandWindow(commandID, false);
+                        sessionManager.setRenderer(documentManager,"xml",this);
                         _trace.traceText(" -> DocumentManager created: " + documentManager.getName());
                       }
                     else
