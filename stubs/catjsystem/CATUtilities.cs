@@ -22,7 +22,7 @@ namespace com.quavanex.catjsystem
 
     public static String encodeBinary(sbyte[] iData) { return Convert.ToBase64String((byte[])(Array)iData); }
 
-    public static sbyte[] decodeBinary(String iData) { return (sbyte[])(Array)Convert.FromBase64String(iData.Trim()); }
+    public static sbyte[] decodeBinary(String iData) { return (sbyte[])(Array)Convert.FromBase64String((iData ?? "").Trim()); }
 
     public static String encode(char iSpecial, char[][] iTable, String iString)
       {
