@@ -27,6 +27,7 @@ public class ServletTests
         Assert.Equal(new[] { "B" }, c.calls);
         Assert.Contains("<CreateComponent Source=\"/W/TestCmd/B\"><" + Client.W + "CATButton Name=\"B\" Visibility=\"true\" HasButtonListeners=\"true\"/>", c.post("<ConnectCmd ID=\"W\" RootPath=\"/W/TestCmd/B\"/>"));
         Assert.Equal("<?xml version=\"1.0\"?>\n<EventLog><DestroyComponent Source=\"/W/TestCmd/B\"/><DestroyComponent Source=\"/W/TestCmd\"/></EventLog>", c.post("<ConnectCmd ID=\"W\" RootPath=\"/W/TestCmd/B\"/><DialogFrame Source=\"/W/TestCmd\"/>"));
+        Assert.Equal("<?xml version=\"1.0\"?>\n", c.post("<ConnectCmd ID=\"U\" RootPath=\"/U\"/><ConnectCmd ID=\"W\" RootPath=\"/W/X\"/>"));
         Assert.Contains("<DestroyAll Source=\"/V/X\"/><DestroyAll Source=\"X\"/>", c.post("<Button Source=\"/V/X\"/><Button Source=\"X\"/>"));
         CATXMLRenderer2.sendMessage(c.window("V"), "Blob", new sbyte[] { 1 });
         Assert.Contains("<EventLog><Blob>AQ==</Blob></EventLog>", c.post(""));
@@ -58,6 +59,9 @@ public class ServletTests
         Assert.Contains("<EventLog><Event Source=\"/W/AsyncCmd/L\" Title=\"late\"/></EventLog>", callback.post(""));
         CATXMLRenderer2.sendMessage(label, "Blob", new sbyte[] { 1, 2, 3 });
         Assert.Contains("<EventLog><Blob>AQID</Blob></EventLog>", c.post(""));
+        CATSession fresh = Client.NewSession();
+        new CATXMLRenderer2(fresh).processMessage(new java.io.ByteArrayInputStream(new sbyte[0]), new java.io.OutputStream(new System.IO.MemoryStream()), null);
+        Assert.NotNull(CATSessionManager.getSessionManager(fresh));
     }
 
     [Fact]

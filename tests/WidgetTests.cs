@@ -249,6 +249,9 @@ public class WidgetTests
         Assert.Equal(new sbyte[] { 1, 2, 3 }, u.getData());
         Assert.Equal("f.bin", u.getFileName());
         Assert.Equal(new[] { "U" }, c.calls);
+        FailingUpload f = new FailingUpload(c.window(), "F");
+        c.post("<Upload Source=\"/Root/F\" FileName=\"f.bin\">AQID</Upload>");
+        Assert.IsType<java.io.IOException>(f.info);
     }
 
     [Fact]
@@ -303,5 +306,20 @@ public class WidgetTests
         Assert.Contains("<" + W + "CATBrowser Name=\"B\" Visibility=\"true\" Command=\"/Root/B/Cmd\"><" + W + "CATLabel Name=\"Cmd\"", c.post(""));
         b.setURL("http://u");
         Assert.Contains("<Event Source=\"/Root/B\" URL=\"http://u\"/>", c.post(""));
+    }
+}
+
+// An upload whose target fails to write; it keeps what uploadDone reports.
+public class FailingUpload : CATUploadButton
+{
+    public object info;
+    public FailingUpload(CATDialog iParent, String iName) : base(iParent, iName) {}
+    public override java.io.OutputStream getTarget(object iInfo) { return new Failing(); }
+    public override void uploadDone(String iFileName, object iInfo) { info = iInfo; }
+
+    class Failing : java.io.OutputStream
+    {
+        public Failing() : base(null) {}
+        public override void write(sbyte[] iData) { throw new java.io.IOException(); }
     }
 }

@@ -272,7 +272,7 @@ public class CATXMLRenderer
         CATSessionManager sessionManager=CATSessionManager.getSessionManager(iSession);
         if (sessionManager==null)
           {
-             sessionManager=new CATSessionManager(iRequest.getBrowserProperties(), iSession);
+             sessionManager=new CATSessionManager(iRequest==null?null:iRequest.getBrowserProperties(), iSession);
              _trace.traceText("CATSessionManager created: " + sessionManager);
              CATSessionManager.setSessionManager(iSession,sessionManager);
           }
@@ -303,8 +303,8 @@ public class CATXMLRenderer
                 else if (eventMsg.tagIs("ConnectCmd"))
                   {
                     CATDocumentManager documentManager = sessionManager.getCommandWindow(eventMsg.getAttr("ID",null));
-                    CATDialog d=documentManager.search(eventMsg.getAttr("RootPath",null));
-                    logCreation(d);
+                    CATDialog d=documentManager==null?null:documentManager.search(eventMsg.getAttr("RootPath",null));
+                    if (d!=null) logCreation(d);
                   }
                 else
                   { // Redirecting to concerned dialog agent

@@ -24,6 +24,7 @@ public class CATUploadButton_xml : CATXMLWidgetRenderer
         sbyte[] data = CATUtilities.decodeBinary(((com.quavanex.catjsystem.catjsyxmlapp.CATXmlDefaultNode)iMessage).getContent());
 
         OutputStream output = uploader.getTarget(null);
+        IOException error = null;
         if(output != null)
         {
             try
@@ -31,10 +32,10 @@ public class CATUploadButton_xml : CATXMLWidgetRenderer
                 output.write(data);
                 output.flush();
             }
-            catch(IOException e) {((Throwable)e).printStackTrace();}
+            catch(IOException e) {((Throwable)e).printStackTrace(); error = e;}
         }
 
-        uploader.uploadDone(fileName, null);
+        uploader.uploadDone(fileName, error);
     }
 }
 }
