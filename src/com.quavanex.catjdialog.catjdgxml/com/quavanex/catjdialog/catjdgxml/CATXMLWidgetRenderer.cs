@@ -6,42 +6,41 @@ namespace com.quavanex.catjdialog.catjdgxml
 {
     public abstract class CATXMLWidgetRenderer
     {
-		public virtual CATXMLNode @get(CATDialog iDialog, CATXMLRenderer iRenderer)
+		public virtual CATXMLNode get(CATDialog iDialog, CATXMLRenderer iRenderer)
 		{
-			CATXMLNode cATXMLNode = new CATXMLNode(ObjectImpl.getClass(iDialog).getName());
-			cATXMLNode.setAttr("Name", iDialog.getName());
+			CATXMLNode node = new CATXMLNode(ObjectImpl.getClass(iDialog).getName());
+			node.setAttr("Name", iDialog.getName());
 			object[][] properties = iDialog.getProperties();
-			object[][] array = (object[][])properties;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < properties.Length; i++)
 			{
-				object[] array2 = (object[])array[i];
-				string text = __n214b0f1c28eed475ce67c68b.genCastToString(array2[0]);
-				object obj = null;
+				object[] property = properties[i];
+				string name = __n214b0f1c28eed475ce67c68b.genCastToString(property[0]);
+				object value = null;
 				try
 				{
-					obj = iDialog.getProperty(text);
+					value = iDialog.getProperty(name);
 				}
 				catch (Exception thrownValue)
 				{
 					ThrowableWrapper.wrapThrowable(thrownValue);
 				}
-				if (obj == null)
+				if (value == null)
 				{
 					continue;
 				}
-				if (__n214b0f1c28eed475ce67c68b.isInstanceOfString(obj) || obj is java.lang.Integer)
+				if (__n214b0f1c28eed475ce67c68b.isInstanceOfString(value) || value is java.lang.Integer)
 				{
-					cATXMLNode.setAttr(text, obj.ToString());
+					node.setAttr(name, value.ToString());
 				}
-				else if (obj is java.lang.Boolean)
+				else if (value is java.lang.Boolean)
 				{
-					cATXMLNode.setAttr(text, (!((java.lang.Boolean)obj).booleanValue()) ? "false" : "true");
+					node.setAttr(name, (!((java.lang.Boolean)value).booleanValue()) ? "false" : "true");
 				}
 			}
-			((CATCallbackSource)iDialog).addCallback(iDialog.getDestroyNotification(), this, "onDestroy", iRenderer);
-			((CATCallbackSource)iDialog).addCallback(iDialog.getNewChildNotification(), this, "onNewChild", iRenderer);
-			((CATCallbackSource)iDialog).addCallback(CATPrivate._refreshVisibility, this, "onVisibilityChanged", iRenderer);
-			return cATXMLNode;
+			iDialog.addCallback(iDialog.getDestroyNotification(), this, "onDestroy", iRenderer);
+			iDialog.addCallback(iDialog.getNewChildNotification(), this, "onNewChild", iRenderer);
+			iDialog.addCallback(CATPrivate._refreshVisibility, this, "onVisibilityChanged", iRenderer);
+			return node;
 		}
 
 		public virtual void process(CATNotificationList iNotifications, CATDialog iDialog, CATXMLNode iMessage, CATXMLRenderer iRenderer)
@@ -50,30 +49,30 @@ namespace com.quavanex.catjdialog.catjdgxml
 
 		public virtual void onDestroy(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
-			CATXMLNode cATXMLNode = new CATXMLNode("DestroyComponent");
-			cATXMLNode.setAttr("Source", iDialog.getPath());
-			((CATXMLRenderer)iData).logMessage(cATXMLNode);
+			CATXMLNode node = new CATXMLNode("DestroyComponent");
+			node.setAttr("Source", iDialog.getPath());
+			((CATXMLRenderer)iData).logMessage(node);
 		}
 
 		public virtual void onNewChild(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
-			java.util.Enumeration enumeration = iDialog.getChildren();
-			while (enumeration.hasMoreElements())
+			java.util.Enumeration children = iDialog.getChildren();
+			while (children.hasMoreElements())
 			{
-				CATDialog iDialog2 = (CATDialog)enumeration.nextElement();
-				if (!enumeration.hasMoreElements())
+				CATDialog child = (CATDialog)children.nextElement();
+				if (!children.hasMoreElements())
 				{
-					((CATXMLRenderer)iData).logCreation(iDialog2);
+					((CATXMLRenderer)iData).logCreation(child);
 				}
 			}
 		}
 
 		public virtual void onVisibilityChanged(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
-			CATXMLNode cATXMLNode = new CATXMLNode("Event");
-			cATXMLNode.setAttr("Source", iDialog.getPath());
-			cATXMLNode.setAttr("Visibility", (!iDialog.getVisibility()) ? "false" : "true");
-			((CATXMLRenderer)iData).logMessage(cATXMLNode);
+			CATXMLNode node = new CATXMLNode("Event");
+			node.setAttr("Source", iDialog.getPath());
+			node.setAttr("Visibility", (!iDialog.getVisibility()) ? "false" : "true");
+			((CATXMLRenderer)iData).logMessage(node);
 		}
 
 		public new virtual object MemberwiseClone()
