@@ -16,7 +16,7 @@ public class CATTree_xml : CATXMLWidgetRenderer
         CATTree theTree = (CATTree) iDialog;
 
         // register the callback for the widget refresh
-        ((CATCallbackSource)theTree).addCallback(CATPrivate._refreshTree, this, "onModelChanged", iRenderer);
+        theTree.addCallback(CATPrivate._refreshTree, this, "onModelChanged", iRenderer);
         theTree.addCallback (theTree.getSelectionNotification(), this, "onSelection", iRenderer);
 
         CATXMLNode widgetNode = base.get(iDialog, iRenderer);
@@ -91,8 +91,6 @@ public class CATTree_xml : CATXMLWidgetRenderer
 
     public virtual void onModelChanged(CATDialog iDialog,CATNotification iNotification,System.Object iData)
     {
-        CATTree theTree = (CATTree) iDialog;
-
         CATXMLNode eventNode = new CATXMLNode("Event");
         eventNode.setAttr ("Source", iDialog.getPath());
         eventNode.setAttr ("Type", "Refresh");
@@ -115,28 +113,26 @@ public class CATTree_xml : CATXMLWidgetRenderer
     {
         CATTree theTree = (CATTree) iDialog;
 
-        CATXMLNode message = (CATXMLNode) iMessage;
-
-        String messageType = message.getAttr("Type", "");
+        String messageType = iMessage.getAttr("Type", "");
         if(messageType.Equals("SingleSelect"))
         {
-            String keyPath = message.getAttr("Node", "0");
+            String keyPath = iMessage.getAttr("Node", "0");
             theTree._internalSetSelectedKey(iNotifications, keyPath);
         }
         else if(messageType.Equals("MultiSelect"))
 		{
-            String keyPath = message.getAttr("Node", "0");
+            String keyPath = iMessage.getAttr("Node", "0");
 			theTree._internalSetSelectedKeys(iNotifications, new String[1] {keyPath});
         }
         else if(messageType.Equals("Popup"))
         {
-            String keyPath = message.getAttr("Node", "0");
+            String keyPath = iMessage.getAttr("Node", "0");
             CATMenuModel menu = theTree.getMenu(keyPath);
 
             CATXMLNode eventNode = new CATXMLNode("Event");
             eventNode.setAttr("Source", theTree.getPath());
 
-            eventNode.setAttr("Node", message.getAttr("Node", "0"));
+            eventNode.setAttr("Node", iMessage.getAttr("Node", "0"));
             eventNode.setAttr("Type", "DisplayPopup");
 
             eventNode.addNode(CATXMLMenuModelHelper.renderMenu(menu, null, keyPath));
@@ -148,8 +144,8 @@ public class CATTree_xml : CATXMLWidgetRenderer
         }
         else if(messageType.Equals("Command"))
         {
-            String node = message.getAttr("Node", "0");
-            String id = message.getAttr("ID", null);
+            String node = iMessage.getAttr("Node", "0");
+            String id = iMessage.getAttr("ID", null);
 
             if(id == null)
             {
@@ -165,7 +161,7 @@ public class CATTree_xml : CATXMLWidgetRenderer
         }
         else
         {
-            String keyPath = message.getAttr("Node", "0");
+            String keyPath = iMessage.getAttr("Node", "0");
             theTree._internalExpand(iNotifications, keyPath);
 
             CATTreeNodeInfo info = theTree.getKeyPathModel().getNodeInfo(theTree, new String[1] {keyPath}, true);

@@ -32,7 +32,7 @@ public class CATUploadButton_xml : CATXMLWidgetRenderer
                 output.write(data);
                 output.flush();
             }
-            catch(IOException e) {((Throwable)e).printStackTrace(); error = e;}
+            catch(IOException e) {e.printStackTrace(); error = e;}
         }
 
         uploader.uploadDone(fileName, error);

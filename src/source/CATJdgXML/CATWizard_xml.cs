@@ -29,7 +29,7 @@ public class CATWizard_xml : CATXMLWidgetRenderer
 			}
         }
 
-        ((CATCallbackSource)wizard).addCallback(CATPrivate._refreshWizard, this, "onPositionChanged", iRenderer);
+        wizard.addCallback(CATPrivate._refreshWizard, this, "onPositionChanged", iRenderer);
 
         return wizardNode;
     }

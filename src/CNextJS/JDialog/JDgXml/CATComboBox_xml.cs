@@ -16,7 +16,7 @@ namespace com.quavanex.catjdialog.catjdgxml
 			while (items.hasMoreElements())
 			{
 				item = new CATXMLNode("Item");
-				item.setAttr("Title", ((object)items.nextElement()).ToString());
+				item.setAttr("Title", items.nextElement().ToString());
 				node.addNode(item);
 			}
 			combo.addCallback(CATPrivate._refreshSelection, this, "onSelectionChanged", iRenderer);
@@ -41,7 +41,7 @@ namespace com.quavanex.catjdialog.catjdgxml
 			while (items.hasMoreElements())
 			{
 				item = new CATXMLNode("Item");
-				item.setAttr("Title", ((object)items.nextElement()).ToString());
+				item.setAttr("Title", items.nextElement().ToString());
 				node.addNode(item);
 			}
 			((CATXMLRenderer)iData).logMessage(node);

@@ -24,7 +24,7 @@ namespace com.quavanex.catjdialog.catjdgxml
 		{
 			CATXMLNode node = new CATXMLNode("Event");
 			node.setAttr("Source", iDialog.getPath());
-			node.setAttr("Title", ((CATDialogFrame)(CATDialogBox)iDialog).getTitle());
+			node.setAttr("Title", ((CATDialogBox)iDialog).getTitle());
 			node.setAttr("Style", new java.lang.Integer(((CATDialogBox)iDialog).getStyle()).ToString());
 			((CATXMLRenderer)iData).logMessage(node);
 		}

@@ -56,7 +56,7 @@ namespace com.quavanex.catjdialog.catjdgxml
 				System.String content;
 				while (items.hasMoreElements())
 				{
-					id = ((object)items.nextElement()).ToString();
+					id = items.nextElement().ToString();
 					content = menubar.getItemLabel(id, iTable);
 					CATXMLNode bar = new CATXMLNode("X");
 					bar.setAttr("Y", content);
